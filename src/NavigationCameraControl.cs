@@ -3,7 +3,7 @@ using UnityEngine;
 public class NavigationCameraControl : MonoBehaviour 
 {
 	private Transform busTrans;
-	public GamePlayController gpControl;
+	public gamePlayController gpControl;
 	public float camHeight;
 	public float camZth;
 	private float camXth;

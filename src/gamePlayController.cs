@@ -12,6 +12,7 @@ public class gamePlayController : MonoBehaviour {
 	public LevelInfo[] Levels;
 	int LevelNo;
 	public GameObject[] RickShaws;
+	public GameObject[] BikeTyres;
 
 	public LevelInfo SelectedLevelInfo;
 	public GameObject GameCompleteController;

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DropBarController : MonoBehaviour
+{
+	public void BarInactive()
+	{
+		gameObject.SetActive(false);
+	}
+}
