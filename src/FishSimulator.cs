@@ -143,8 +143,7 @@ public class FishSimulator : MonoBehaviour
     /// </summary>
     public void EatPreyFinally(GameObject P)
     {
-        // SendMessage requires a receiver for DeathCall on this GameObject, otherwise Unity logs
-        // an error.
+        // DeathCall, below, receives this and shows the blood where the prey is.
         gameObject.SendMessage("DeathCall", P);
 
         Debug.Log("Eat prey Inside");
@@ -168,6 +167,11 @@ public class FishSimulator : MonoBehaviour
         AnimationController.SetBool("Attack", true);
         Invoke("DoneAttack", 2f);
         return;
+    }
+
+    void DeathCall(GameObject P)
+    {
+        Instantiate(BloodDefault, P.transform.position, P.transform.rotation);
     }
 
     void AttackingFishLevController()
@@ -311,9 +315,8 @@ public class FishSimulator : MonoBehaviour
         }
 
 
-        // Counts while on the surface, same condition as TimeOnSurface, so both timers hold the
-        // same value.
-        if (CurrentState == FishState.WaterSurface)
+        // Counts while under water, and restarts on the surface.
+        if (CurrentState == FishState.UnderWater)
         {
             TimeInWater += Time.deltaTime;
         }
@@ -401,8 +404,9 @@ public class FishSimulator : MonoBehaviour
         }
 
 
-        // RotateUp and RotateLeft are never reset on key release, so the last direction keeps
-        // turning the fish every frame.
+        // RotateUp and RotateLeft start from 0 each frame, so the fish turns only while a key is held.
+        RotateUp = 0;
+        RotateLeft = 0;
         if(keyPressedW)
         {
             RotateUp = 1;

@@ -21,7 +21,11 @@ public class NavigationCameraControl : MonoBehaviour
 
 	void Update () 
 	{
-		// Does nothing until InitNav supplies a target.
+		// Does nothing until InitNav supplies a target: the vehicle in play, once gpControl has spawned it.
+		if(!busTrans && gpControl.SelectedRickShaw)
+		{
+			InitNav(gpControl.SelectedRickShaw.transform);
+		}
 		if(busTrans)
 		{
 			this.gameObject.transform.position = new Vector3(

@@ -152,7 +152,7 @@ public class gamePlayController : MonoBehaviour {
 		SelectedRickShaw.transform.GetChild (10).gameObject.SetActive (true);
 		// Storing a non-zero value means the help object is hidden only on the first switch.
 		if (PlayerPrefs.GetInt ("firsttimeHelp") == 0) {
-			help.SetActive(false);
+			Helpbtn.SetActive(false);
 			PlayerPrefs.SetInt ("firsttimeHelp", 11);
 		}
 	}
@@ -225,9 +225,7 @@ public class gamePlayController : MonoBehaviour {
 	void InitRickShaw()
 	{
 		int i =  PlayerPrefs.GetInt("SelectedVehicleNum");
-		SelectedRickShaw = RickShaws[i];
-		// SelectedRickShaw keeps the array entry, not the copy spawned here.
-		Instantiate(SelectedRickShaw, SelectedLevelInfo.RickShawPosition.position, SelectedLevelInfo.RickShawPosition.rotation);
+		SelectedRickShaw = Instantiate(RickShaws[i], SelectedLevelInfo.RickShawPosition.position, SelectedLevelInfo.RickShawPosition.rotation);
 	}
 	void InitCameraSel()
 	{
