@@ -62,8 +62,6 @@ namespace UnityEngine
         }
 
         static float Wrap(float radians) => (radians / Deg % 360f + 360f) % 360f;
-
-        public override string ToString() => eulerAngles.ToString();
     }
 
     public struct Color

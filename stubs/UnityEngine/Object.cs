@@ -59,10 +59,6 @@ namespace UnityEngine
                     Engine.objects.Remove(t.gameObject);
                 }
             }
-            else if (o is not null)
-            {
-                o.destroyed = true;
-            }
         }
 
         static GameObject Copy(GameObject source, Transform parent, Dictionary<object, object> map)
