@@ -37,12 +37,17 @@ namespace UnityEngine
         public static void DeleteAll()
         {
             Prefs.Clear();
-            Set(null, null);
+            Save();
         }
 
         static void Set(string key, object value)
         {
-            if (key != null) Prefs[key] = value;
+            Prefs[key] = value;
+            Save();
+        }
+
+        static void Save()
+        {
             if (FilePath != null)
             {
                 File.WriteAllLines(FilePath, Prefs.Select(p => (p.Value is int ? "int" : "string") + "\t" + p.Key + "\t" + p.Value));
