@@ -482,11 +482,6 @@ public class FishSimulator : MonoBehaviour
         // carry over; e.g. speed 5 with boost 1.5 gives 7.5 along the local right axis.
         rigid.velocity = transform.right * KmH;
 
-        if (keyPressedArrowForward)
-        {
-            rigid.AddForce(transform.right * 10000f);
-        }
-
 
 
 

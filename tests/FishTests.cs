@@ -16,7 +16,7 @@ public class FishTests : GameTest
 		Run("wait 1");
 		Assert.Equal(5f, Speed);
 		Vector3 at = Obj("Fish").transform.position;
-		Assert.True(at.x > 10 && Math.Abs(at.z) < 0.01f);
+		Assert.True(at.x > 4.5f && at.x < 5.5f && Math.Abs(at.z) < 0.01f);
 		Run("click Fish ToggleBoost", "wait 1");
 		Assert.Equal(1.5f, (float)Field(Fish, "BoostCurrentValue"));
 		Run("up UpArrow", "wait 1.1");
