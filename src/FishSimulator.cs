@@ -477,10 +477,9 @@ public class FishSimulator : MonoBehaviour
         }
 
 
-        float KmH = CurrentVelocity * BoostCurrentValue;
         // Velocity is overwritten every frame, so forces from the previous physics step do not
         // carry over; e.g. speed 5 with boost 1.5 gives 7.5 along the local right axis.
-        rigid.velocity = transform.right * KmH;
+        rigid.velocity = transform.right * (CurrentVelocity * BoostCurrentValue);
 
 
 

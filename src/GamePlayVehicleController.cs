@@ -24,7 +24,7 @@ public class GamePlayVehicleController : MonoBehaviour
     {
         // Takes the material at matIndex from the first child's renderer; its starting colour is
         // kept as colour index 0.
-        CarMaterial = (Material) transform.GetChild(0).gameObject.GetComponent<Renderer>().materials[matIndex];
+        CarMaterial = transform.GetChild(0).gameObject.GetComponent<Renderer>().materials[matIndex];
         DefaultCarColor = CarMaterial.color;
         // Delayed one second so the vehicle tagged Player exists before WaitforCar looks it up.
         Invoke("WaitforCar", 1f);
@@ -94,7 +94,6 @@ public class GamePlayVehicleController : MonoBehaviour
     {
         Debug.Log("RefreshColors" + colNum);
 
-        int cNum = PlayerPrefs.GetInt("SelectedVehicleNum");
         AssignColor(colNum, DefaultCarColor, 0);
         AssignColor(colNum, Color.green, 1);
         AssignColor(colNum, Color.blue, 2);
@@ -110,7 +109,6 @@ public class GamePlayVehicleController : MonoBehaviour
 
     void AssignColor(int selectedColorNum, Color color, int colorIndex)
     {
-        int cNum = PlayerPrefs.GetInt("SelectedVehicleNum");
         if (selectedColorNum == colorIndex)
         {
             CarMaterial.color = color;

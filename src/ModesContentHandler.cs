@@ -19,8 +19,6 @@ public class ModesContentHandler : ContentHandler
         Debug.Log("Modes InitContent ");
         T = GetComponent<RectTransform>();
 
-        int oNum = PlayerPrefs.GetInt("SelectedModeNum");
-
 
 	}
 
