@@ -260,7 +260,7 @@ public class gamePlayController : MonoBehaviour {
 		// Unlocks only when the highest unlocked level is completed, capped at 12. For LevelNo 14,
 		// (14%12)+1 is 3, so a count of 3 becomes 4. The band's last level gives 12, which is not
 		// below 12, so nothing changes.
-		if (((LevelNo % 12) + 1) == unlockedLevels && ((LevelNo%12) + 1) < maxLevels) {
+		if (((LevelNo % maxLevels) + 1) == unlockedLevels && ((LevelNo % maxLevels) + 1) < maxLevels) {
 
 			Debug.LogError ("level unlocked hereeeeee");
 			PlayerPrefs.SetInt (currentModePrefString, unlockedLevels + 1);
