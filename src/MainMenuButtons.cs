@@ -13,17 +13,17 @@ public class MainMenuButtons : MonoBehaviour {
 		// Hide the dialogue first so it stays off unless the check below turns it on. If the
 		// dialogue was never found, this does nothing.
 		CloseRateUs ();
-		bool isCondition = false;
+		bool showRateUs = false;
 		// The count is read before the increment on line 29, so it shows visits already made. The
 		// dialogue stays hidden at 0, appears at 1, then at 3, 6, 9 and so on.
 		if (MASHApplication.MainMenuDisplayCount > 0) {
 			if (MASHApplication.MainMenuDisplayCount == 1) {
-				isCondition = true;
+				showRateUs = true;
 			} else if (MASHApplication.MainMenuDisplayCount % 3 == 0) {
-				isCondition = true;
+				showRateUs = true;
 			}
 		}
-		if (isCondition && RateusDialogue != null) {
+		if (showRateUs && RateusDialogue != null) {
 			RateusDialogue.SetActive(true);
 		}
 		MASHApplication.MainMenuDisplayCount++;

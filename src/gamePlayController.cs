@@ -41,7 +41,7 @@ public class gamePlayController : MonoBehaviour {
 	int currenttarget;
 	GameObject targetController;
 	GameObject fLevelTCollider;
-	bool mash;
+	bool steeringRemoved;
 	GameObject gameCompleteStars;
 
 	GameObject GameDriveControlls;
@@ -188,7 +188,7 @@ public class gamePlayController : MonoBehaviour {
 		{
 			SelectedRickShaw.SendMessage ("RemoveSteering");
 			// Remembers that steering was removed so ResumedClick adds it back.
-			mash = true;
+			steeringRemoved = true;
 		}
 		if (isFreeMode) {
 			GameObject.Find("AdInitializer").SendMessage("ShowGameCompleteScreenAddNonStatic");
@@ -198,7 +198,7 @@ public class gamePlayController : MonoBehaviour {
 
 	void ResumedClick()
 	{
-		if (mash) {
+		if (steeringRemoved) {
 			SelectedRickShaw.SendMessage ("AddSteering");
 		}
 		Time.timeScale = 1f;
