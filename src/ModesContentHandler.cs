@@ -31,17 +31,17 @@ public class ModesContentHandler : ContentHandler
 	/// Locked mode: opens the purchase dialogue when coins cover the price, otherwise the
 	/// insufficient-coins dialogue. Unlocked modes do nothing here.
 	/// </summary>
-	private void ModesLockController(GameObject oNum, int o)
+	private void ModesLockController(GameObject mode, int oNum)
 	{
-        sMenu.SelectedObj = oNum;
-        sMenu.SelectedObjContent = oNum.transform.parent.gameObject;
+        sMenu.SelectedObj = mode;
+        sMenu.SelectedObjContent = mode.transform.parent.gameObject;
         int TotalCoins = PlayerPrefs.GetInt("TotalCoins");
-        if(oNum.GetComponent<LockController>().isLock)
+        if(mode.GetComponent<LockController>().isLock)
 		{
-			if (TotalCoins >= oNum.GetComponent<LockController>().price)
+			if (TotalCoins >= mode.GetComponent<LockController>().price)
 			{
 				sMenu.PurchaseDialogue.SetActive(true);
-                Debug.Log("my oNum is " + oNum);
+                Debug.Log("my oNum is " + mode);
                 
 			}
 			else
@@ -79,17 +79,17 @@ public class ModesContentHandler : ContentHandler
     /// Records the chosen mode as the menu selection; locked modes lead to purchase or insufficient
     /// dialogues, unlocked ones save SelectedModeNum and open that mode's levels.
     /// </summary>
-    public void LockCheck(GameObject Object, int x)
+    public void LockCheck(GameObject mode, int modeNum)
     {
         Debug.Log("In LockCheck");
         Debug.Log("SelectedObj is " + sMenu.SelectedObj);
-        sMenu.SelectedObj = Object;
-        sMenu.SelectedObjContent = Object.transform.parent.gameObject;
+        sMenu.SelectedObj = mode;
+        sMenu.SelectedObjContent = mode.transform.parent.gameObject;
         int TotalCoins = PlayerPrefs.GetInt("TotalCoins");
-        if (Object.GetComponent<LockController>().isLock)
+        if (mode.GetComponent<LockController>().isLock)
         {
             Debug.Log("Till Now Its Workiiiiiiiiing.");
-            if (TotalCoins >= Object.GetComponent<LockController>().price)
+            if (TotalCoins >= mode.GetComponent<LockController>().price)
             {
                 sMenu.PurchaseDialogue.SetActive(true);
             }
@@ -101,30 +101,30 @@ public class ModesContentHandler : ContentHandler
         else
         {
             Debug.Log("Till Now Its Working.");
-            PlayerPrefs.SetInt("SelectedModeNum", x);
+            PlayerPrefs.SetInt("SelectedModeNum", modeNum);
             // Only indexes 0 to 3 open a level list; other unlocked indexes only save the
             // selection.
-            if (x == 0)
+            if (modeNum == 0)
             {
 
                 sMenu.BoatModeLevels();
                 Debug.Log("BoatModeLevels are Open.");
             }
-            else if (x == 1)
+            else if (modeNum == 1)
             {
 
                 sMenu.AirBalloonModeLevels();
                 Debug.Log("AirBalloonModeLevels are Open.");
 
             }
-            else if (x == 2)
+            else if (modeNum == 2)
             {
 
                 sMenu.BurjKhalifaModeLevels();
                 Debug.Log("BurjKhalifaModeLevels are Open.");
             }
 
-            else if (x == 3)
+            else if (modeNum == 3)
             {
 
                 sMenu.RobotModeLevels();
